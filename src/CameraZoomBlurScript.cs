@@ -1,0 +1,85 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+[AddComponentMenu("Image Effects/CameraZBlur")]
+[RequireComponent(typeof(Camera))]
+[ExecuteInEditMode()]
+public class CameraZoomBlurScript : PostEffectsBase
+{
+	public Shader ApplyShader;
+	private Material _ApplyMaterial;
+	private Vector3 values;
+	public float Strength;
+	public float smoothing;
+	public float isStatic;
+	public float DistanceMultiplier;
+	private float zVelocity;
+	private float yVelocity;
+	private float xVelocity;
+
+	public CameraZoomBlurScript()
+	{
+		Strength = 0.5f;
+		smoothing = 0.1f;
+		DistanceMultiplier = 15f;
+	}
+
+	public override void CreateMaterials()
+	{
+		if (!_ApplyMaterial)
+		{
+			// If the shader is unsupported, the effect turns itself off rather than blitting with
+			// a null material.
+			if (!CheckShader(ApplyShader))
+			{
+				enabled = false;
+				return;
+			}
+			_ApplyMaterial = new Material(ApplyShader);
+			_ApplyMaterial.hideFlags = HideFlags.HideAndDontSave;
+		}
+		// Needs depth render-texture support; without it the effect is disabled even if the
+		// material exists.
+		if (!SystemInfo.SupportsRenderTextureFormat(RenderTextureFormat.Depth))
+		{
+			enabled = false;
+		}
+	}
+
+	public virtual void Start()
+	{
+		CreateMaterials();
+	}
+
+	public virtual void OnEnable()
+	{
+		// ORs in the depth flag so depth modes other components set on this camera stay enabled.
+		camera.depthTextureMode = camera.depthTextureMode | DepthTextureMode.Depth;
+	}
+
+	public virtual void OnRenderImage(RenderTexture source, RenderTexture destination)
+	{
+		CreateMaterials();
+		Vector3 vector = values;
+		// Main camera velocity in camera-local axes, so z is forward motion and x/y are sideways.
+		Vector3 vector2 = Camera.main.transform.InverseTransformDirection(Camera.main.velocity);
+		// Each axis is damped separately with its own velocity state over about smoothing seconds
+		// (0.1 by default). The target passed is the difference from the current value, not the
+		// raw velocity.
+		values.x = Mathf.SmoothDamp(vector.x, vector2.x - vector.x, ref xVelocity, smoothing);
+		values.y = Mathf.SmoothDamp(vector.y, vector2.y - vector.y, ref yVelocity, smoothing);
+		values.z = Mathf.SmoothDamp(vector.z, vector2.z - vector.z, ref zVelocity, smoothing);
+		_ApplyMaterial.SetVector("_Velocity", values);
+		_ApplyMaterial.SetFloat("_texWidth", Screen.width);
+		_ApplyMaterial.SetFloat("_texHeight", Screen.height);
+		_ApplyMaterial.SetFloat("_Strength", Strength);
+		_ApplyMaterial.SetFloat("_Static", isStatic);
+		_ApplyMaterial.SetFloat("_distancefactor", DistanceMultiplier);
+		Graphics.Blit(source, destination, _ApplyMaterial);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

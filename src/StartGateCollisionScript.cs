@@ -1,0 +1,22 @@
+using UnityScript.Lang;
+
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang;
+using UnityEngine;
+
+[System.Serializable]
+public class StartGateCollisionScript : MonoBehaviour
+{
+	public float startTime;
+	
+	public virtual IEnumerator  Start (){
+		// The gate's collider becomes a trigger after startTime seconds, so cars can pass.
+		yield return new WaitForSeconds(startTime);	
+		collider.isTrigger = true;
+	}
+	
+	public virtual void  Main (){
+	}
+	
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[System.Serializable]
+public class StoKussenReset : MonoBehaviour
+{
+	public Vector3 originalPosition;
+	public Quaternion originalRotation;
+
+	public virtual void  Start (){
+		// Captured at start; Reset returns here.
+		originalPosition = transform.position;
+		originalRotation = transform.rotation;
+
+	}
+	
+	public virtual void  Reset (){
+		transform.position = originalPosition;
+		transform.rotation = originalRotation;
+		
+		// Velocities are cleared so a moved obstacle does not keep its momentum.
+		if (rigidbody != null)
+		{
+			rigidbody.velocity = Vector3.zero;
+			rigidbody.angularVelocity = Vector3.zero;
+		}
+	}
+	
+	public virtual void  Main (){
+	}
+	
+}

@@ -1,0 +1,21 @@
+using UnityScript.Lang;
+
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[System.Serializable]
+public class UpdateScript : MonoBehaviour
+{
+	public virtual void  Update (){
+		// GetKey repeats every frame the key is held; the menu's own button unpauses.
+		if(Input.GetKey("escape")){
+			Time.timeScale = 0;
+			RuntimeServices.SetProperty(GetComponent("PauseMenuScript"), "enabled", true);
+		}
+	}
+	
+	public virtual void  Main (){
+	}
+	
+}
