@@ -182,7 +182,7 @@ public class CarAI : MonoBehaviour
 		}
 		if (Input.GetKeyDown(KeyCode.R))
 		{
-			Application.LoadLevel("scene");
+			Application.LoadLevel("Scene");
 		}
 		if (Input.GetKeyDown(KeyCode.C))
 		{

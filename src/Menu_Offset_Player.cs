@@ -40,8 +40,7 @@ public class Menu_Offset_Player : MonoBehaviour
 	{
 		if (this.melvenia && !this.pressed)
 		{
-			// This leaves pressed false, so this branch runs again on every click.
-			this.pressed = false;
+			this.pressed = true;
 			this.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.5f, 0));
 			// The choice goes to AllSceneScript's static, not the one declared in this class.
 			AllSceneScript.choosenPlayer = 1;
