@@ -47,7 +47,7 @@ public static class Game
 					Input.Press(words[1]);
 					Host.Frame();
 					break;
-				case "push":
+				case "push" when words.Length > 4:
 					Vector3 velocity = new Vector3(Number(words[^3]), Number(words[^2]), Number(words[^1]));
 					Rigidbody body = Find(string.Join(" ", words[1..^3]))?.rigidbody;
 					if (body != null) body.velocity = velocity;
@@ -58,7 +58,7 @@ public static class Game
 					foreach (GameObject g in Host.Active().Where(g => g.transform.parent is null))
 						Console.WriteLine("  " + g.name + " [" + g.tag + "] " + g.transform.position);
 					break;
-				case "get":
+				case "get" when words.Length > 2:
 					Get(string.Join(" ", words[1..^1]), words[^1]);
 					break;
 				default:

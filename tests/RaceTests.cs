@@ -14,8 +14,8 @@ public class RaceTests : Play
 	{
 		Car car = Race(rider);
 		Assert.Equal(name + "(Clone)", car.name);
-		Assert.Equal(new Vector3(0, 0, 0), car.transform.position - new Vector3(0, car.transform.position.y, 0));
-		Assert.InRange(car.transform.position.y, 0.9f, 1);
+		// At the spawn point, less one fixed step of fall.
+		Near(Find("Spawn").transform.position, car.transform.position + new Vector3(0, 0.0039f, 0));
 		Run("wait 0.16");
 		Assert.False(Follow.target);
 		Run("wait 0.1");
@@ -80,7 +80,7 @@ public class RaceTests : Play
 		Assert.False(rider);
 		// The ragdoll takes the rider's pose, part by part, not the prefab's.
 		GameObject ragdoll = GameObject.Find("Ragdoll(Clone)");
-		Assert.Equal(new Vector3(0, 0.9f, 0).ToString(), ragdoll.transform.Find("Head").localPosition.ToString());
+		Near(new Vector3(0, 0.9f, 0), ragdoll.transform.Find("Head").localPosition);
 		Assert.InRange(ragdoll.transform.eulerAngles.x, 80, 90);
 		Run("wait 3.1");
 		Assert.False(ragdoll);
