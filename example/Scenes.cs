@@ -204,7 +204,7 @@ public static class Scenes
 		Transform quad = ((Component)car).transform;
 		quad.gameObject.AddComponent<Rigidbody>();
 		Box(quad.gameObject, new Vector3(1.2f, 1, 2));
-		quad.gameObject.AddComponent<AudioSource>();
+		car.motorSound = quad.gameObject.AddComponent<AudioSource>().clip = new AudioClip { name = "engine" };
 		car.wheelFL = Wheel("WheelFL", -0.5f, 0.8f, quad);
 		car.wheelFR = Wheel("WheelFR", 0.5f, 0.8f, quad);
 		car.wheelBL = Wheel("WheelBL", -0.5f, -0.8f, quad);
@@ -212,7 +212,6 @@ public static class Scenes
 		car.centerOfMassObject = Make("CenterOfMass", new Vector3(0, -0.2f, 0), quad).transform;
 		car.leftWheelP = Dust("DustLeft", -0.5f, quad);
 		car.rightWheelP = Dust("DustRight", 0.5f, quad);
-		car.motorSound = new AudioClip { name = "engine" };
 		car.frontWheelSteering = true;
 		car.rearWheelDrive = true;
 		car.maxSteeringAngle = 40;
