@@ -89,9 +89,8 @@ public class EffectsTests : Play
 		{
 			Console.SetOut(console);
 		}
-		string line = Environment.NewLine;
-		Assert.Equal(" this network group: 2" + line + " this network player: 0" + line + "is server" + line, printed.ToString().Substring(0, printed.ToString().Length / 2));
-		Assert.EndsWith("is client" + line, printed.ToString());
+		string line = Environment.NewLine, header = " this network group: 2" + line + " this network player: 0" + line;
+		Assert.Equal(header + "is server" + line + header + "is client" + line, printed.ToString());
 	}
 
 	[Fact]
