@@ -81,7 +81,7 @@ public class Car : MonoBehaviour
 		// Half the collider height; IsGrounded casts down this far plus 0.1 units.
 		distToGround = collider.bounds.extents.y;
 		
-		// Needs the wheel scripts filled in by Main first; otherwise this dereferences null.
+		// Needs the wheel scripts filled in by Awake first; otherwise this dereferences null.
 		if (frontWheelDrive)
 			scriptWheelFL.driven = scriptWheelFR.driven = true;
 		   
@@ -268,7 +268,7 @@ public class Car : MonoBehaviour
 	/// Links each wheel transform's WheelQuad back to this car; must run before Start uses the
 	/// wheel scripts.
 	/// </summary>
-	public virtual void  Main (){
+	public virtual void  Awake (){
 		scriptWheelFL= (WheelQuad)wheelFL.GetComponent(typeof(WheelQuad));
 		scriptWheelFR= (WheelQuad)wheelFR.GetComponent(typeof(WheelQuad));
 		scriptWheelBL= (WheelQuad)wheelBL.GetComponent(typeof(WheelQuad));

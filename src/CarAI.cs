@@ -290,7 +290,7 @@ public class CarAI : MonoBehaviour
 	/// Each wheel needs a WheelQuad. These references must be set before FixedUpdate drives the
 	/// wheels.
 	/// </summary>
-	public virtual void Main()
+	public virtual void Awake()
 	{
 		this.scriptWheelFL = (WheelQuad)this.wheelFL.GetComponent(typeof(WheelQuad));
 		this.scriptWheelFR = (WheelQuad)this.wheelFR.GetComponent(typeof(WheelQuad));

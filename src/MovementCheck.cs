@@ -13,7 +13,7 @@ public class MovementCheck : MonoBehaviour
 		if (other.gameObject.tag == "Object")
 		{
 			yield return new WaitForSeconds(10);	
-			parent.Reset();
+			parent.ResetObstacle();
 		}
 	}
 	

@@ -48,7 +48,7 @@ public class MusicFadeIn : MonoBehaviour
 		this.startGame = true;
 	}
 
-	public virtual void Main()
+	public virtual void Awake()
 	{
 		this.audio.clip = this.mainMenuMusic;
 		this.audio.Play();

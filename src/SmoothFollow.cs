@@ -59,9 +59,11 @@ public class SmoothFollow : MonoBehaviour
 			rotationDamping = 4;
 		}
 		
-		// Follows the direction of travel rather than the car's facing; at zero velocity
-		// LookRotation has no direction.
-		float wantedRotationAngle = Quaternion.LookRotation(target.rigidbody.velocity).eulerAngles.y;
+		// Follows the direction of travel rather than the car's facing; with no level travel,
+		// which gives no direction, it takes the car's facing.
+		Vector3 travel = target.rigidbody.velocity;
+		travel.y = 0;
+		float wantedRotationAngle = (travel.sqrMagnitude > 0 ? Quaternion.LookRotation(travel) : target.rotation).eulerAngles.y;
 		// Steering input swings the camera by up to turnFromInput degrees.
 		wantedRotationAngle += Input.GetAxis("Horizontal") * turnFromInput;
 		float wantedHeight = target.position.y + height;

@@ -7,13 +7,13 @@ public class StoKussenReset : MonoBehaviour
 	public Quaternion originalRotation;
 
 	public virtual void  Start (){
-		// Captured at start; Reset returns here.
+		// Captured at start; ResetObstacle returns here.
 		originalPosition = transform.position;
 		originalRotation = transform.rotation;
 
 	}
 	
-	public virtual void  Reset (){
+	public virtual void  ResetObstacle (){
 		transform.position = originalPosition;
 		transform.rotation = originalRotation;
 		

@@ -8,7 +8,8 @@ public class volgStuurScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Only the y component is replaced, negated, so this part turns opposite to the wheel.
-		this.transform.localRotation = new Quaternion(this.transform.localRotation.x, -this.wiel.transform.localRotation.y, this.transform.localRotation.z, this.transform.localRotation.w);
+		// Only the turn about y is replaced, negated, so this part turns opposite to the wheel.
+		Vector3 angles = this.transform.localRotation.eulerAngles;
+		this.transform.localRotation = Quaternion.Euler(angles.x, -this.wiel.transform.localRotation.eulerAngles.y, angles.z);
 	}
 }

@@ -118,6 +118,15 @@ public class RaceTests : Play
 	}
 
 	[Fact]
+	public void StoppedAfterATurnTheCameraSwingsBehindTheCarsFacing()
+	{
+		Car car = Race();
+		Run("wait 3.2", "axis Gass 1", "wait 1", "axis Horizontal 1", "wait 0.4", "axis Horizontal 0", "axis Gass 0", "axis Brake 1", "wait 3");
+		Assert.Equal(Vector3.zero, car.rigidbody.velocity);
+		Assert.InRange(Follow.transform.eulerAngles.y, car.transform.eulerAngles.y - 2, car.transform.eulerAngles.y + 2);
+	}
+
+	[Fact]
 	public void EscapePausesAndResumeLetsTimeRunAgain()
 	{
 		Car car = Race();
@@ -156,6 +165,6 @@ public class RaceTests : Play
 		Run("axis Horizontal 1", "wait 0.1");
 		Transform bar = car.transform.Find("Handlebar");
 		Assert.True(car.wheelFL.localRotation.y > 0.1f);
-		Assert.Equal(-car.wheelFL.localRotation.y, bar.localRotation.y);
+		Assert.Equal(-car.wheelFL.localRotation.y, bar.localRotation.y, 6);
 	}
 }

@@ -102,7 +102,7 @@ namespace UnityEngine
 			Console.WriteLine("Loaded level " + name);
 		}
 
-		/// <summary>Wakes each script (Awake, Main, OnEnable), starts the enabled ones, then sends the message.</summary>
+		/// <summary>Wakes each script (Awake, OnEnable), starts the enabled ones, then sends the message.</summary>
 		static void Each(List<MonoBehaviour> scripts, string message, params object[] args)
 		{
 			scripts.ForEach(Wake);
@@ -123,7 +123,6 @@ namespace UnityEngine
 			if (script.awake) return;
 			script.awake = true;
 			Call(script, "Awake");
-			Call(script, "Main");
 			if (script.enabled) Call(script, "OnEnable");
 		}
 
