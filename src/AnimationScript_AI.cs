@@ -50,8 +50,4 @@ public class AnimationScript_AI : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -31,8 +31,4 @@ public class BoardScript : MonoBehaviour
         this.animation["boardAnimation"].speed = 1;
         this.animation.Play("boardAnimation");
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -89,8 +89,4 @@ public class CameraMBlurScript : MonoBehaviour
 		material.SetFloat("_Clamp", Clamps);
 		Graphics.Blit(source, destination, material);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

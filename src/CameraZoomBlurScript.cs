@@ -78,8 +78,4 @@ public class CameraZoomBlurScript : PostEffectsBase
 		_ApplyMaterial.SetFloat("_distancefactor", DistanceMultiplier);
 		Graphics.Blit(source, destination, _ApplyMaterial);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -41,7 +41,4 @@ public class Crash : MonoBehaviour
 		}
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }

@@ -41,8 +41,4 @@ public class Crash_AI : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -12,7 +12,4 @@ public class DestroyRagdoll : MonoBehaviour
 		Destroy(gameObject);
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }

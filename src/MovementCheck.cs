@@ -17,7 +17,4 @@ public class MovementCheck : MonoBehaviour
 		}
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }

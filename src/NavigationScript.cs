@@ -205,8 +205,4 @@ public class NavigationScript : MonoBehaviour
 		if (AllSceneScript.choosenTrack == 2) Application.LoadLevel("Genk");
 		if (AllSceneScript.choosenTrack == 3) Application.LoadLevel("Reutlingen");
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -51,7 +51,4 @@ public class PauseMenuScript : MonoBehaviour
 		thePauseMenu();
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }

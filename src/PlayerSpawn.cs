@@ -65,7 +65,4 @@ public class PlayerSpawn : MonoBehaviour
 		}
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }

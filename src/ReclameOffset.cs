@@ -31,7 +31,4 @@ public class ReclameOffset : MonoBehaviour
 		}
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }

@@ -99,7 +99,4 @@ public class SmoothFollow : MonoBehaviour
 		FindTarget();
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }

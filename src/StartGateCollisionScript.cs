@@ -16,7 +16,4 @@ public class StartGateCollisionScript : MonoBehaviour
 		collider.isTrigger = true;
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }

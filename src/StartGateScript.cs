@@ -22,8 +22,5 @@ public class StartGateScript : MonoBehaviour
 			yield return new WaitForSeconds(gateCollosion.startTime);
 			animation.CrossFade("fall", 0);
 	}
-
-	public virtual void  Main (){
-	}
 	
 }

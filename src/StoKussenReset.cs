@@ -25,7 +25,4 @@ public class StoKussenReset : MonoBehaviour
 		}
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }

@@ -15,7 +15,4 @@ public class UpdateScript : MonoBehaviour
 		}
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }

@@ -14,7 +14,4 @@ public class Waypoints_Script : MonoBehaviour
 		for (;x < y; x++) Gizmos.DrawCube ((  t[x] as Transform ).position, Vector3.one);
 	}
 	
-	public virtual void  Main (){
-	}
-	
 }
