@@ -1,7 +1,5 @@
 using UnityScript.Lang;
 
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -20,7 +18,7 @@ public class PauseMenuScript : MonoBehaviour
 			Time.timeScale = 1;
 			AudioListener.pause = false;
 			// Disabling this component stops OnGUI, which hides the menu.
-			RuntimeServices.SetProperty(GetComponent("PauseMenuScript"), "enabled", false);
+			enabled = false;
 		}  
 			
 		if(GUI.Button(new Rect(5, 70, 130, 24), "Main Menu")){

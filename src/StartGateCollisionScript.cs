@@ -2,7 +2,6 @@ using UnityScript.Lang;
 
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
 using UnityEngine;
 
 [System.Serializable]

@@ -1,7 +1,5 @@
 using UnityScript.Lang;
 
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -11,7 +9,7 @@ public class UpdateScript : MonoBehaviour
 		// GetKey repeats every frame the key is held; the menu's own button unpauses.
 		if(Input.GetKey("escape")){
 			Time.timeScale = 0;
-			RuntimeServices.SetProperty(GetComponent("PauseMenuScript"), "enabled", true);
+			GetComponent<PauseMenuScript>().enabled = true;
 		}
 	}
 	

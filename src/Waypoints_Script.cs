@@ -1,6 +1,5 @@
 using UnityScript.Lang;
 
-using Boo.Lang;
 using UnityEngine;
 
 [System.Serializable]
