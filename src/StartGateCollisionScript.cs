@@ -1,7 +1,4 @@
-using UnityScript.Lang;
-
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 [System.Serializable]
