@@ -75,8 +75,7 @@ public class CameraMBlurScript : MonoBehaviour
 		matrix4x.SetRow(1, row2);
 		matrix4x.SetRow(2, row3);
 		matrix4x.SetRow(3, row4);
-		Matrix4x4 matrix4x2 = matrix4x;
-		values = matrix4x2;
+		values = matrix4x;
 		material.SetFloat("_Strength", Strength);
 		material.SetFloat("_texWidth", Screen.width);
 		material.SetFloat("_texHeight", Screen.height);

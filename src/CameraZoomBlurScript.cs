@@ -61,15 +61,14 @@ public class CameraZoomBlurScript : PostEffectsBase
 	public virtual void OnRenderImage(RenderTexture source, RenderTexture destination)
 	{
 		CreateMaterials();
-		Vector3 vector = values;
 		// Main camera velocity in camera-local axes, so z is forward motion and x/y are sideways.
 		Vector3 vector2 = Camera.main.transform.InverseTransformDirection(Camera.main.velocity);
 		// Each axis is damped separately with its own velocity state over about smoothing seconds
 		// (0.1 by default). The target passed is the difference from the current value, not the
 		// raw velocity.
-		values.x = Mathf.SmoothDamp(vector.x, vector2.x - vector.x, ref xVelocity, smoothing);
-		values.y = Mathf.SmoothDamp(vector.y, vector2.y - vector.y, ref yVelocity, smoothing);
-		values.z = Mathf.SmoothDamp(vector.z, vector2.z - vector.z, ref zVelocity, smoothing);
+		values.x = Mathf.SmoothDamp(values.x, vector2.x - values.x, ref xVelocity, smoothing);
+		values.y = Mathf.SmoothDamp(values.y, vector2.y - values.y, ref yVelocity, smoothing);
+		values.z = Mathf.SmoothDamp(values.z, vector2.z - values.z, ref zVelocity, smoothing);
 		_ApplyMaterial.SetVector("_Velocity", values);
 		_ApplyMaterial.SetFloat("_texWidth", Screen.width);
 		_ApplyMaterial.SetFloat("_texHeight", Screen.height);

@@ -93,8 +93,7 @@ public class Car : MonoBehaviour
 	}
 
 	public virtual bool IsGrounded (){
-		bool dist = Physics.Raycast(transform.position, -Vector3.up, distToGround + 0.1f);
-		return dist;
+		return Physics.Raycast(transform.position, -Vector3.up, distToGround + 0.1f);
 	}
 	
 	public virtual void  FixedUpdate (){

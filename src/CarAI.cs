@@ -242,12 +242,10 @@ public class CarAI : MonoBehaviour
 	/// </summary>
 	public virtual void GetWaypoints()
 	{
-		UnityScript.Lang.Array children;
-		children = (UnityScript.Lang.Array)this.waypointContainer.GetComponentsInChildren(typeof(Transform));
+		UnityScript.Lang.Array children = (UnityScript.Lang.Array)this.waypointContainer.GetComponentsInChildren(typeof(Transform));
 		this.waypoints = new UnityScript.Lang.Array();
-		foreach (object child_loopVariable in children)
+		foreach (Transform child in children)
 		{
-			Transform child = (Transform)child_loopVariable;
 			// GetComponentsInChildren also returns the container itself, so it is skipped.
 			if (child != this.waypointContainer.transform)
 			{
@@ -258,10 +256,9 @@ public class CarAI : MonoBehaviour
 
 	public virtual void NavigateToWaypoint()
 	{
-		Vector3 desiredLocalPos;
 		Transform waypoint = (Transform)this.waypoints[this.currentWaypoint];
 		// The target is flattened to the car's height, so only horizontal direction counts.
-		desiredLocalPos = this.transform.InverseTransformPoint(new Vector3(waypoint.position.x, this.transform.position.y, waypoint.position.z));
+		Vector3 desiredLocalPos = this.transform.InverseTransformPoint(new Vector3(waypoint.position.x, this.transform.position.y, waypoint.position.z));
 		// This is the sine of the angle to the target, -1..1.
 		this.inputSteer = desiredLocalPos.x / desiredLocalPos.magnitude;
 		// Throttle is applied only within about 30° of the target. For example, at 20° steer is

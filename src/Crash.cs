@@ -25,10 +25,8 @@ public class Crash : MonoBehaviour
 	public static void  CopyTransformsRecurse ( Transform src ,   Transform dst  ){
 		dst.position = src.position;
 		dst.rotation = src.rotation;
-		Transform t;
-		foreach (Transform _t in dst)
+		foreach (Transform t in dst)
 		{
-			t = _t;
 			// Children with no same-named source are left where the prefab put them.
 			Transform curSrc = src.Find(t.name);
 			if (curSrc != null)

@@ -15,8 +15,7 @@ public class Crash_AI : MonoBehaviour
 		this.carAI.IsCrashed();
 		if (this.crashReplacement)
 		{
-			Transform newGO;
-			newGO = (Transform)UnityEngine.Object.Instantiate(this.crashReplacement, this.transform.position, this.transform.rotation);
+			Transform newGO = (Transform)UnityEngine.Object.Instantiate(this.crashReplacement, this.transform.position, this.transform.rotation);
 			CopyTransformsRecurse(this.transform, newGO);
 		}
 	}
@@ -26,14 +25,11 @@ public class Crash_AI : MonoBehaviour
 	/// </summary>
 	public static void CopyTransformsRecurse(Transform src, Transform dst)
 	{
-		Transform child;
-		Transform curSrc;
 		dst.position = src.position;
 		dst.rotation = src.rotation;
-		foreach (object child_loopVariable in dst)
+		foreach (Transform child in dst)
 		{
-			child = (Transform)child_loopVariable;
-			curSrc = src.Find(child.name);
+			Transform curSrc = src.Find(child.name);
 			if (curSrc)
 			{
 				CopyTransformsRecurse(curSrc, child);

@@ -83,13 +83,10 @@ public class SmoothFollow : MonoBehaviour
 		transform.position = pos;
 		transform.position -= currentRotation * Vector3.forward * currentDistance;
 	
-		float temp = currentHeight;
-		Vector3 temp2 = transform.position;
-		float tempY;
 		// Only the height is replaced by the damped value; x and z keep the orbit position.
-		temp2.y = tempY = temp;
-		Vector3 tempPosition;
-		this.transform.position = (tempPosition = temp2);
+		Vector3 position = transform.position;
+		position.y = currentHeight;
+		transform.position = position;
 	
 		transform.LookAt (pos);
 	}
