@@ -11,7 +11,7 @@ public class CameraMBlurScript : MonoBehaviour
 	/// Holds the view matrix from the previous rendered frame, so the shader can compare the old
 	/// and current views to find per-pixel motion.
 	/// </summary>
-	private Matrix4x4 values;
+	private Matrix4x4 storedView;
 	public Shader compositeShader;
 	public float Strength;
 	public float Clamps;
@@ -56,30 +56,30 @@ public class CameraMBlurScript : MonoBehaviour
 	public virtual void OnRenderImage(RenderTexture source, RenderTexture destination)
 	{
 		Material material = GetCompositeMaterial();
-		// Must be set before values is overwritten below, so the shader gets the previous frame's
-		// matrix. On the first frame it is the default all-zero matrix.
-		material.SetMatrix("_Myviewprev", values);
-		Matrix4x4 matrix4x = camera.worldToCameraMatrix.transpose;
-		Vector4 row = matrix4x.GetRow(0);
-		Vector4 row2 = matrix4x.GetRow(1);
-		Vector4 row3 = matrix4x.GetRow(2);
-		Vector4 row4 = matrix4x.GetRow(3);
+		// Must be set before storedView is overwritten below, so the shader gets the previous
+		// frame's matrix. On the first frame it is the default all-zero matrix.
+		material.SetMatrix("_Myviewprev", storedView);
+		Matrix4x4 view = camera.worldToCameraMatrix.transpose;
+		Vector4 row0 = view.GetRow(0);
+		Vector4 row1 = view.GetRow(1);
+		Vector4 row2 = view.GetRow(2);
+		Vector4 row3 = view.GetRow(3);
 		// These sign flips change the transposed world-to-camera matrix into the convention the
 		// shader expects; the exact pattern matters to the shader.
-		row.z = -row.z;
-		row2.z = -row2.z;
-		row3.x = -row3.x;
-		row3.y = -row3.y;
-		row4.z = -row4.z;
-		matrix4x.SetRow(0, row);
-		matrix4x.SetRow(1, row2);
-		matrix4x.SetRow(2, row3);
-		matrix4x.SetRow(3, row4);
-		values = matrix4x;
+		row0.z = -row0.z;
+		row1.z = -row1.z;
+		row2.x = -row2.x;
+		row2.y = -row2.y;
+		row3.z = -row3.z;
+		view.SetRow(0, row0);
+		view.SetRow(1, row1);
+		view.SetRow(2, row2);
+		view.SetRow(3, row3);
+		storedView = view;
 		material.SetFloat("_Strength", Strength);
 		material.SetFloat("_texWidth", Screen.width);
 		material.SetFloat("_texHeight", Screen.height);
-		material.SetMatrix("_Myview", values.inverse);
+		material.SetMatrix("_Myview", storedView.inverse);
 		// Smoothed frame time lets the shader scale blur by elapsed time, so frame-rate spikes
 		// cause less blur jitter.
 		material.SetFloat("_smoothTime", Time.smoothDeltaTime);

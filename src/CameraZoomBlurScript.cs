@@ -9,7 +9,7 @@ public class CameraZoomBlurScript : PostEffectsBase
 {
 	public Shader ApplyShader;
 	private Material _ApplyMaterial;
-	private Vector3 values;
+	private Vector3 smoothedVelocity;
 	public float Strength;
 	public float smoothing;
 	public float isStatic;
@@ -62,14 +62,14 @@ public class CameraZoomBlurScript : PostEffectsBase
 	{
 		CreateMaterials();
 		// Main camera velocity in camera-local axes, so z is forward motion and x/y are sideways.
-		Vector3 vector2 = Camera.main.transform.InverseTransformDirection(Camera.main.velocity);
+		Vector3 cameraVelocity = Camera.main.transform.InverseTransformDirection(Camera.main.velocity);
 		// Each axis is damped separately with its own velocity state over about smoothing seconds
 		// (0.1 by default). The target passed is the difference from the current value, not the
 		// raw velocity.
-		values.x = Mathf.SmoothDamp(values.x, vector2.x - values.x, ref xVelocity, smoothing);
-		values.y = Mathf.SmoothDamp(values.y, vector2.y - values.y, ref yVelocity, smoothing);
-		values.z = Mathf.SmoothDamp(values.z, vector2.z - values.z, ref zVelocity, smoothing);
-		_ApplyMaterial.SetVector("_Velocity", values);
+		smoothedVelocity.x = Mathf.SmoothDamp(smoothedVelocity.x, cameraVelocity.x - smoothedVelocity.x, ref xVelocity, smoothing);
+		smoothedVelocity.y = Mathf.SmoothDamp(smoothedVelocity.y, cameraVelocity.y - smoothedVelocity.y, ref yVelocity, smoothing);
+		smoothedVelocity.z = Mathf.SmoothDamp(smoothedVelocity.z, cameraVelocity.z - smoothedVelocity.z, ref zVelocity, smoothing);
+		_ApplyMaterial.SetVector("_Velocity", smoothedVelocity);
 		_ApplyMaterial.SetFloat("_texWidth", Screen.width);
 		_ApplyMaterial.SetFloat("_texHeight", Screen.height);
 		_ApplyMaterial.SetFloat("_Strength", Strength);

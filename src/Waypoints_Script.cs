@@ -5,10 +5,9 @@ public class Waypoints_Script : MonoBehaviour
 {
 	public virtual void  OnDrawGizmos (){
 		// The result includes the parent's own transform, so it is drawn too.
-		Component[] t = gameObject.GetComponentsInChildren(typeof(Transform));
-		int x = 0,  y = t.Length;
+		Component[] transforms = gameObject.GetComponentsInChildren(typeof(Transform));
 		// Draws a unit cube at each waypoint in the editor view.
-		for (;x < y; x++) Gizmos.DrawCube ((  t[x] as Transform ).position, Vector3.one);
+		for (int i = 0; i < transforms.Length; i++) Gizmos.DrawCube ((transforms[i] as Transform).position, Vector3.one);
 	}
 	
 }
