@@ -16,7 +16,7 @@ public class MusicFadeIn : MonoBehaviour
 
 	public virtual void Start()
 	{
-		this.audio.volume = 0.1f;
+		this.audio.volume = this.audioVolume;
 	}
 
 	public virtual void Update()

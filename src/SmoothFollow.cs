@@ -41,10 +41,11 @@ public class SmoothFollow : MonoBehaviour
 	
 	public virtual void  LateUpdate (){
 		if (!target) return;
-		// Above speed 13 the camera backs off: at speed 23 the goal distance is minDistance + 2.
-		if (car.ridgidSpeed > 13 )
+		// Above speed smoothStart (13) the camera backs off: at speed 23 the goal distance is
+		// minDistance + 2.
+		if (car.ridgidSpeed > smoothStart)
 		{
-			zoomSmoothing = ( car.ridgidSpeed - 13  ) / 5;
+			zoomSmoothing = (car.ridgidSpeed - smoothStart) / 5;
 			float tempDistance = minDistance + zoomSmoothing ;
 			
 			currentDistance = Mathf.Lerp (currentDistance, tempDistance, distanceDamping * Time.deltaTime);
